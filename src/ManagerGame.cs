@@ -141,6 +141,7 @@ public class ManagerGame : MonoBehaviour
         PanelLoading.SetActive(true);
         AdsManager.Instance.HideBanner();
         AdsManager.Instance.ShowInterstitialAndHeyzapFunc();
+        SceneManager.LoadScene("GamePlay");
     }
 
 
@@ -149,12 +150,14 @@ public class ManagerGame : MonoBehaviour
         SetAllPanelsFalse();
         PanelLoading.SetActive(true);
         AdsManager.Instance.ShowInterstitialAndHeyzapFunc();
+        SceneManager.LoadScene("MainMenu");
     }
     public void ButtonFunctionNextLevel()
     {
         SetAllPanelsFalse();
         PanelLoading.SetActive(true);
         PlayerPrefs.SetInt("NextBtnPressed", 1);
+        SceneManager.LoadScene("GamePlay");
 
     }
     public void ButtonFunctionMoreGames()

@@ -26,6 +26,7 @@ public class ManagerLevelSelection : MonoBehaviour
     public GameObject LevelLockImage8;
     public GameObject LevelLockImage9;
     public GameObject LevelLockImage10;
+    public GameObject LevelLockImage11;
     public GameObject LevelLockImage12;
     public GameObject LevelLockImage13;
     public GameObject LevelLockImage14;
@@ -129,6 +130,15 @@ public class ManagerLevelSelection : MonoBehaviour
             LevelLockImage10.SetActive(true);
         }
 
+        if (PlayerPrefs.GetInt("Level10") == 1)
+        {
+            LevelLockImage11.SetActive(false);
+        }
+        else
+        {
+            LevelLockImage11.SetActive(true);
+        }
+
         if (PlayerPrefs.GetInt("Level11") == 1)
         {
             LevelLockImage12.SetActive(false);
@@ -212,118 +222,138 @@ public class ManagerLevelSelection : MonoBehaviour
     }
     /// <summary>
     /// Stores the 1-based number that ManagerGame turns into Levels[n - 1], then shows the loading
-    /// panel.
+    /// panel and loads "GamePlay".
     /// </summary>
     public void Level01()
     {
         PlayerPrefs.SetInt("Level", 1);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level02()
     {
         PlayerPrefs.SetInt("Level", 2);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level03()
     {
         PlayerPrefs.SetInt("Level", 3);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level04()
     {
         PlayerPrefs.SetInt("Level", 4);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level05()
     {
         PlayerPrefs.SetInt("Level", 5);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level06()
     {
         PlayerPrefs.SetInt("Level", 6);
+        PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level07()
     {
         PlayerPrefs.SetInt("Level", 7);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level08()
     {
         PlayerPrefs.SetInt("Level", 8);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level09()
     {
         PlayerPrefs.SetInt("Level", 9);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level10()
     {
         PlayerPrefs.SetInt("Level", 10);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
     public void Level11()
     {
         PlayerPrefs.SetInt("Level", 11);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level12()
     {
         PlayerPrefs.SetInt("Level", 12);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level13()
     {
         PlayerPrefs.SetInt("Level", 13);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level14()
     {
         PlayerPrefs.SetInt("Level", 14);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level15()
     {
         PlayerPrefs.SetInt("Level", 15);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level16()
     {
         PlayerPrefs.SetInt("Level", 16);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level17()
     {
         PlayerPrefs.SetInt("Level", 17);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level18()
     {
         PlayerPrefs.SetInt("Level", 18);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     public void Level19()
     {
         PlayerPrefs.SetInt("Level", 19);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 
     /// <summary>
@@ -333,5 +363,6 @@ public class ManagerLevelSelection : MonoBehaviour
     {
         PlayerPrefs.SetInt("Level", 20);
         PanelLoading.SetActive(true);
+        SceneManager.LoadScene("GamePlay");
     }
 }

@@ -58,7 +58,8 @@ namespace UnityEngine
         }
         /// <summary>
         /// Each behaviour on an active object gets Start before its first Update. Keys are down for
-        /// this frame only, and a scene load takes effect at its end.
+        /// this frame only, and a scene load takes effect at its end, with the new scene's first
+        /// frame, as nothing can be clicked before it.
         /// </summary>
         public static void Frame()
         {
@@ -82,6 +83,7 @@ namespace UnityEngine
                 var scene = NextScene;
                 NextScene = null;
                 Load(scene);
+                Frame();
             }
         }
         public static void Wait(float seconds)

@@ -115,4 +115,98 @@ public class GamePlayTests : SceneTest
         Engine.Frame();
         Assert.Equal("Collectables: 3/5", trophy.TextTrophyCounter.text);
     }
+
+    [Theory]
+    [InlineData(0, "ButtonTilt", true, false)]
+    [InlineData(1, "ButtonButtons", false, true)]
+    [InlineData(2, "ButtonSteering", false, false)]
+    public void LevelStartRunsTimeAndSoundAndSetsTheSavedControl(int control, string button, bool steeringWheel, bool accelerometer)
+    {
+        Time.timeScale = 0.001f;
+        AudioListener.pause = true;
+        PlayerPrefs.SetInt("Control", control);
+        var game = Level(5);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(AudioListener.pause);
+        Assert.Equal((steeringWheel, accelerometer), (RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
+        Assert.Equal(new[] { button }, new[] { game.ButtonSteering, game.ButtonTilt, game.ButtonButtons }.Where(b => b.activeInHierarchy).Select(b => b.name));
+    }
+
+    [Fact]
+    public void NextStartsTheNextLevelRestartKeepsItAndMainMenuReturns()
+    {
+        InterstitialAd.ready = true;
+        var game = Level(3);
+        game.ButtonFunctionNextLevel();
+        Assert.False(game.PanelGamePlay.activeInHierarchy);
+        Assert.True(game.PanelLoading.activeInHierarchy);
+        Engine.Frame();
+        Object.FindObjectOfType<ManagerGame>().ButtonFunctionRestart();
+        Engine.Frame();
+        game = Object.FindObjectOfType<ManagerGame>();
+        Assert.Equal(4, PlayerPrefs.GetInt("Level"));
+        Assert.True(game.Levels[3].activeInHierarchy);
+        Assert.False(game.PanelLoading.activeInHierarchy);
+        game.ButtonFunctionMainMenu();
+        Engine.Frame();
+        Assert.Null(Object.FindObjectOfType<ManagerGame>());
+        Assert.NotNull(Object.FindObjectOfType<ManagerMainMenu>());
+        Assert.Equal(2, Output.ToString().Split('\n').Count(line => line == "AdMob interstitial shown"));
+    }
+
+    [Fact]
+    public void TwentyFramesOfBothContactsCompleteTheLevel()
+    {
+        PlayerPrefs.SetInt("TotalMoney", 500);
+        var game = Level(3);
+        var parking = game.Levels[2].GetComponent<ManagerParking>();
+        parking.FrontCollider = parking.RearCollider = true;
+        Engine.Wait(10 * Engine.FrameLength);
+        parking.RearCollider = false;
+        Engine.Frame();
+        Assert.Equal(0f, parking.FillBarParking.fillAmount);
+        parking.RearCollider = true;
+        Engine.Wait(19 * Engine.FrameLength);
+        Assert.False(game.PanelGameComplete.activeInHierarchy);
+        Engine.Frame();
+        Assert.True(game.PanelGameComplete.activeInHierarchy);
+        Assert.False(game.Levels[2].activeInHierarchy);
+        Assert.NotNull(GameObject.Find("ButtonNextLevel"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Level3"));
+        Assert.Equal(1500, PlayerPrefs.GetInt("TotalMoney"));
+    }
+
+    [Fact]
+    public void CompletingTheLastLevelHidesNext()
+    {
+        var game = Level(20);
+        game.FunctionGameComplete();
+        Assert.True(game.PanelGameComplete.activeInHierarchy);
+        Assert.Null(GameObject.Find("ButtonNextLevel"));
+    }
+
+    [Fact]
+    public void ControlButtonCyclesTheSchemes()
+    {
+        var game = Level(1);
+        foreach (var control in new[] { 1, 2, 0 })
+        {
+            game.FunctionButtomnControls();
+            Assert.Equal(control, PlayerPrefs.GetInt("Control"));
+            Assert.Equal((control == 0, control == 1), (RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
+        }
+        Assert.Equal(new[] { "ButtonTilt" }, new[] { game.ButtonSteering, game.ButtonTilt, game.ButtonButtons }.Where(b => b.activeInHierarchy).Select(b => b.name));
+    }
+
+    [Fact]
+    public void ResetPutsTheTippedCarBackOnItsWheels()
+    {
+        var game = Level(1);
+        var car = Object.FindObjectOfType<IRDSCar>();
+        car.Pitch = 30;
+        car.Heading = 45;
+        car.Roll = 90;
+        game.ButtonFucntionResetPlayerCar();
+        Assert.Equal((0f, 45f, 0f), (car.Pitch, car.Heading, car.Roll));
+    }
 }

@@ -13,6 +13,22 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
+    public void SplashShowsTheMenuAfterTwoSecondsAndFirstLaunchTurnsSoundOn()
+    {
+        AudioListener.pause = true;
+        var menu = Load<ManagerMainMenu>("MainMenu");
+        Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstUse"));
+        Assert.False(AudioListener.pause);
+        Engine.Wait(1.9f);
+        Assert.True(menu.PanelLoading.activeInHierarchy);
+        Assert.False(menu.PanelMainMenu.activeInHierarchy);
+        Engine.Wait(0.2f);
+        Assert.False(menu.PanelLoading.activeInHierarchy);
+        Assert.True(menu.PanelMainMenu.activeInHierarchy);
+    }
+
+    [Fact]
     public void BackAndEscapeWalkBackAndAskForAnInterstitial()
     {
         InterstitialAd.ready = true;
@@ -89,10 +105,41 @@ public class MainMenuTests : SceneTest
         }
         PlayerPrefs.SetInt("Level20", 1);
         Engine.Frame();
-        foreach (var field in typeof(ManagerLevelSelection).GetFields().Where(f => f.Name.StartsWith("LevelLockImage")))
+        for (int level = 2; level <= 20; level++)
         {
-            int level = int.Parse(field.Name.Substring("LevelLockImage".Length));
-            Assert.Equal(level % 2 == 1, ((GameObject)field.GetValue(levels)).activeInHierarchy);
+            var image = (GameObject)typeof(ManagerLevelSelection).GetField("LevelLockImage" + level).GetValue(levels);
+            Assert.Equal(level % 2 == 1, image.activeInHierarchy);
+        }
+    }
+
+    [Fact]
+    public void LinksOpenTheirAddress()
+    {
+        var menu = Load<ManagerMainMenu>("MainMenu");
+        menu.GameAdvertisementLinksFunc("https://example.com/ad");
+        menu.FunctionButtonMoreGames();
+        PlayerPrefs.SetInt("Level", 1);
+        Load<ManagerGame>("GamePlay").ButtonFunctionMoreGames();
+        var opened = Output.ToString().Split('\n').Where(line => line.StartsWith("Opened ")).ToList();
+        Assert.Equal(3, opened.Count);
+        Assert.Equal("Opened https://example.com/ad", opened[0]);
+        Assert.Equal(opened[1], opened[2]);
+    }
+
+    [Fact]
+    public void EachLevelButtonShowsLoadingAndStartsOnlyItsLevel()
+    {
+        for (int level = 1; level <= 20; level++)
+        {
+            var levels = Load<ManagerLevelSelection>("MainMenu");
+            Engine.Wait(2.1f);
+            typeof(ManagerLevelSelection).GetMethod("Level" + level.ToString("00")).Invoke(levels, null);
+            Assert.True(levels.PanelLoading.activeInHierarchy);
+            Engine.Frame();
+            var game = Object.FindObjectOfType<ManagerGame>();
+            Assert.Equal(new[] { level - 1 }, Enumerable.Range(0, 20).Where(i => game.Levels[i].activeInHierarchy));
+            Assert.Contains("Analytics NewLevelStarted: Level Number = " + level + "\n", Output.ToString().Replace("\r", ""));
+            Output.GetStringBuilder().Clear();
         }
     }
 }
