@@ -141,6 +141,7 @@ public class GamePlayTests : SceneTest
         Assert.False(game.PanelGamePlay.activeInHierarchy);
         Assert.True(game.PanelLoading.activeInHierarchy);
         Engine.Frame();
+        Assert.Equal(4, PlayerPrefs.GetInt("Level"));
         Object.FindObjectOfType<ManagerGame>().ButtonFunctionRestart();
         Engine.Frame();
         game = Object.FindObjectOfType<ManagerGame>();
