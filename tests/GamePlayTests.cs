@@ -12,6 +12,14 @@ public class GamePlayTests : SceneTest
         PlayerPrefs.SetInt("Level", level);
         return Load<ManagerGame>("GamePlay");
     }
+    private static string[] ShownControlButtons(ManagerGame game)
+    {
+        return new[] { game.ButtonSteering, game.ButtonTilt, game.ButtonButtons }.Where(b => b.activeInHierarchy).Select(b => b.name).ToArray();
+    }
+    private static (bool, bool) SteeringWheelAndAccelerometer()
+    {
+        return (RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering);
+    }
 
     [Fact]
     public void PauseShowsTheFirstReadyAdAndTheBannerAndResumeUndoesIt()
@@ -128,8 +136,8 @@ public class GamePlayTests : SceneTest
         var game = Level(5);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(AudioListener.pause);
-        Assert.Equal((steeringWheel, accelerometer), (RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
-        Assert.Equal(new[] { button }, new[] { game.ButtonSteering, game.ButtonTilt, game.ButtonButtons }.Where(b => b.activeInHierarchy).Select(b => b.name));
+        Assert.Equal((steeringWheel, accelerometer), SteeringWheelAndAccelerometer());
+        Assert.Equal(new[] { button }, ShownControlButtons(game));
     }
 
     [Fact]
@@ -152,7 +160,7 @@ public class GamePlayTests : SceneTest
         Engine.Frame();
         Assert.Null(Object.FindObjectOfType<ManagerGame>());
         Assert.NotNull(Object.FindObjectOfType<ManagerMainMenu>());
-        Assert.Equal(2, Output.ToString().Split('\n').Count(line => line == "AdMob interstitial shown"));
+        Assert.Equal(2, Printed("AdMob interstitial shown"));
     }
 
     [Fact]
@@ -194,9 +202,9 @@ public class GamePlayTests : SceneTest
         {
             game.FunctionButtomnControls();
             Assert.Equal(control, PlayerPrefs.GetInt("Control"));
-            Assert.Equal((control == 0, control == 1), (RCC_Settings.Instance.useSteeringWheelForSteering, RCC_Settings.Instance.useAccelerometerForSteering));
+            Assert.Equal((control == 0, control == 1), SteeringWheelAndAccelerometer());
         }
-        Assert.Equal(new[] { "ButtonTilt" }, new[] { game.ButtonSteering, game.ButtonTilt, game.ButtonButtons }.Where(b => b.activeInHierarchy).Select(b => b.name));
+        Assert.Equal(new[] { "ButtonTilt" }, ShownControlButtons(game));
     }
 
     [Fact]

@@ -55,7 +55,7 @@ public class MainMenuTests : SceneTest
         menu.FunctionButtonExit();
         menu.FunctionButtonNo();
         Assert.True(menu.PanelMainMenu.activeInHierarchy);
-        Assert.Equal(7, Output.ToString().Split('\n').Count(line => line == "AdMob interstitial shown"));
+        Assert.Equal(7, Printed("AdMob interstitial shown"));
         menu.FunctionButtonExit();
         menu.FunctionButtonYes();
         Assert.True(Engine.QuitCalled);

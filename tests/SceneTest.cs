@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GoogleMobileAds.Api;
 using Heyzap;
 using UnityEngine;
@@ -22,6 +23,13 @@ public abstract class SceneTest
         Advertisement.ready = HZInterstitialAd.ready = InterstitialAd.ready = BannerView.ready = false;
         Scenes.Register();
         Console.SetOut(Output);
+    }
+    /// <summary>
+    /// How many times the game printed the line.
+    /// </summary>
+    protected int Printed(string line)
+    {
+        return Output.ToString().Split('\n').Count(printed => printed == line);
     }
     /// <summary>
     /// Loads the scene, runs its first frame and returns its live T.
