@@ -99,16 +99,19 @@ public class MainMenuTests : SceneTest
     public void LockImageIsHiddenExactlyWhileThePreviousLevelIsDone()
     {
         var levels = Load<ManagerLevelSelection>("MainMenu");
-        for (int level = 1; level < 20; level += 2)
+        // Odd levels done, then even ones, so that each lock is hidden once and shown again.
+        foreach (int odd in new[] { 1, 0 })
         {
-            PlayerPrefs.SetInt("Level" + level, 1);
-        }
-        PlayerPrefs.SetInt("Level20", 1);
-        Engine.Frame();
-        for (int level = 2; level <= 20; level++)
-        {
-            var image = (GameObject)typeof(ManagerLevelSelection).GetField("LevelLockImage" + level).GetValue(levels);
-            Assert.Equal(level % 2 == 1, image.activeInHierarchy);
+            for (int level = 1; level <= 20; level++)
+            {
+                PlayerPrefs.SetInt("Level" + level, level % 2 == odd ? 1 : 0);
+            }
+            Engine.Frame();
+            for (int level = 2; level <= 20; level++)
+            {
+                var image = (GameObject)typeof(ManagerLevelSelection).GetField("LevelLockImage" + level).GetValue(levels);
+                Assert.Equal(level % 2 == odd, image.activeInHierarchy);
+            }
         }
     }
 
